@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class MultiResGameObject : MonoBehaviour {
+
+	public bool MultiresPosition=true;
+	public bool MultiresScale=true;
+	
+	void Start () {
+	
+		float heightratio=Screen.width;
+		float widthratio=Screen.height;
+		float scalex=this.transform.localScale.x;
+		float scaley=this.transform.localScale.y;
+		float scaledX=((scalex*480)/800)*(heightratio/widthratio);
+		float scaledY=((scaley*800)/480)*(heightratio/widthratio);
+		
+		if (MultiresScale)
+		this.transform.localScale=new Vector3(scaledX, this.transform.localScale.y, this.transform.localScale.z);
+		
+		if (MultiresPosition)
+		{
+		float position=this.transform.localPosition.x;
+		float newPosition=((((position)*480)/800)*(heightratio/widthratio));
+		this.transform.localPosition=new Vector3(newPosition,this.transform.localPosition.y, this.transform.localPosition.z);
+		} 
+	}
+}
