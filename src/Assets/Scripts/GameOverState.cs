@@ -1,0 +1,3 @@
+public enum GameOverState {
+	L_Time_Over
+}

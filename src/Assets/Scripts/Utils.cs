@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Utils {
+
+	public static float getX(float valX){  
+		float val = (valX/800)*100;
+		return (val/100) * Screen.width; 
+	}
+
+	public static float getY(float valY){
+		float val = (valY/480)*100;
+		return (val/100) * Screen.height;
+	}
+}
