@@ -18,12 +18,13 @@ public class Game {
 		host = new Host();
 	}
 
-	// Runs the commands and returns what they printed.
+	// Runs the commands and returns what was printed since the last run.
 	public string Run(params string[] commands) {
-		output.GetStringBuilder().Clear();
 		foreach (string command in commands)
 			host.Run(command);
-		return output.ToString();
+		string printed = output.ToString();
+		output.GetStringBuilder().Clear();
+		return printed;
 	}
 
 	public static GameObject Find(string name) {

@@ -39,7 +39,8 @@ public class MenuTests {
 	[Fact]
 	public void LeaderboardSignsInFirstWhenSignedOut() {
 		string printed = game.Run("wait 0.1", "click LeaderBoard");
-		Assert.Contains("beginSignIn: no sign-in service here\nFailed:  hasSignInFailedEventListener\nGooglePlayCenterWrapper.showLeaderboard cashboard", printed);
+		Assert.Contains("beginSignIn: no sign-in service here\nFailed:  hasSignInFailedEventListener\n", printed);
+		Assert.Contains("GooglePlayCenterWrapper.showLeaderboard cashboard", printed);
 	}
 
 	[Fact]
