@@ -99,8 +99,9 @@ namespace UnityEngine {
 			foreach (BoxCollider a in boxes)
 				foreach (BoxCollider b in boxes)
 					if (a.gameObject != b.gameObject && (a.isTrigger || b.isTrigger) && a.Overlaps(b)) {
-						now.Add(Tuple.Create<Collider, Collider>(a, b));
-						if (!touching.Contains(Tuple.Create<Collider, Collider>(a, b))) a.SendMessage("OnTriggerEnter", b);
+						Tuple<Collider, Collider> pair = Tuple.Create<Collider, Collider>(a, b);
+						now.Add(pair);
+						if (!touching.Contains(pair)) a.SendMessage("OnTriggerEnter", b);
 					}
 			touching = now;
 		}

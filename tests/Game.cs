@@ -27,10 +27,6 @@ public class Game {
 		return printed;
 	}
 
-	public static GameObject Find(string name) {
-		return Player.Find(name);
-	}
-
 	public string WaitUntil(Func<bool> done) {
 		string printed = "";
 		for (int i = 0; i < 600 && !done(); i++)
@@ -46,7 +42,7 @@ public class Game {
 	// Passenger n stands at the kerb at z = 20n; the car waits beside them until they have got in.
 	public string PickUp(int n) {
 		Run("put car1 0 0 " + 20 * n);
-		return WaitUntil(() => Find("end" + n).activeSelf && Find("Main Camera").activeSelf);
+		return WaitUntil(() => Player.Find("end" + n).activeSelf && Player.Find("Main Camera").activeSelf);
 	}
 
 	// Their ending point is at z = 280 + 20n.

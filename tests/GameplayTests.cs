@@ -19,19 +19,19 @@ public class GameplayTests {
 		game.FivePassengers();
 		game.Run("put car1 0 0 20", "wait 1");
 		Assert.Contains("texture GamePlay/loading2", game.Run("screen"));
-		string printed = game.WaitUntil(() => Game.Find("OutsideCamera").activeSelf);
+		string printed = game.WaitUntil(() => Player.Find("OutsideCamera").activeSelf);
 		Assert.Contains("AudioSource car1 plays once door", printed);
-		Assert.Equal(0.5f, Game.Find("car1").animation["Take 001"].speed);
-		Assert.Equal(20, Game.Find("CameraPivot").transform.localEulerAngles.y);
-		Assert.False(Game.Find("Main Camera").activeSelf);
+		Assert.Equal(0.5f, Player.Find("car1").animation["Take 001"].speed);
+		Assert.Equal(20, Player.Find("CameraPivot").transform.localEulerAngles.y);
+		Assert.False(Player.Find("Main Camera").activeSelf);
 		game.Run("wait 1");
-		Assert.False(Game.Find("trafficcar").GetComponent<Movement>().enabled);
-		Assert.True(Game.Find("passenger1_0").transform.position.z > 20);
+		Assert.False(Player.Find("trafficcar").GetComponent<Movement>().enabled);
+		Assert.True(Player.Find("passenger1_0").transform.position.z > 20);
 		game.PickUp(1);
-		Assert.False(Game.Find("passenger1").activeSelf);
-		Assert.False(Game.Find("OutsideCamera").activeSelf);
-		Assert.True(Game.Find("trafficcar").GetComponent<Movement>().enabled);
-		Assert.Equal(-0.5f, Game.Find("car1").animation["Take 001"].speed);
+		Assert.False(Player.Find("passenger1").activeSelf);
+		Assert.False(Player.Find("OutsideCamera").activeSelf);
+		Assert.True(Player.Find("trafficcar").GetComponent<Movement>().enabled);
+		Assert.Equal(-0.5f, Player.Find("car1").animation["Take 001"].speed);
 	}
 
 	[Fact]
@@ -43,8 +43,8 @@ public class GameplayTests {
 		Assert.Equal(10, PlayerPrefs.GetInt("rupees"));
 		Assert.Equal(4, PlayerPrefs.GetInt("passengers"));
 		Assert.Equal(1, PlayerPrefs.GetInt("RemainingCustomer"));
-		Assert.True(Game.Find("MoneyIndication").activeSelf);
-		Assert.False(Game.Find("end1").activeSelf);
+		Assert.True(Player.Find("MoneyIndication").activeSelf);
+		Assert.False(Player.Find("end1").activeSelf);
 		Assert.NotEqual("yes", PlayerPrefs.GetString("Unlock"));
 		game.PickUp(2);
 	}
@@ -85,15 +85,15 @@ public class GameplayTests {
 	[Fact]
 	public void SignalsSwitchOnAndOffAgainAndAgainAndLightTheIndicator() {
 		game.FivePassengers();
-		BoxCollider signal = Game.Find("signal").GetComponent<BoxCollider>();
+		BoxCollider signal = Player.Find("signal").GetComponent<BoxCollider>();
 		game.Run("wait 2.8");
-		Assert.False(signal.enabled || Game.Find("TrafficLight").activeSelf);
+		Assert.False(signal.enabled || Player.Find("TrafficLight").activeSelf);
 		game.Run("wait 0.3");
-		Assert.True(signal.enabled && Game.Find("TrafficLight").activeSelf);
+		Assert.True(signal.enabled && Player.Find("TrafficLight").activeSelf);
 		game.Run("wait 4.7");
 		Assert.True(signal.enabled);
 		game.Run("wait 0.2");
-		Assert.False(signal.enabled || Game.Find("TrafficLight").activeSelf);
+		Assert.False(signal.enabled || Player.Find("TrafficLight").activeSelf);
 		game.Run("wait 3");
 		Assert.True(signal.enabled);
 	}
@@ -102,7 +102,7 @@ public class GameplayTests {
 	public void NoFineBelowTenRupees() {
 		game.FivePassengers();
 		game.Run("wait 3.5", "put car1 0 0 10", "wait 0.2");
-		Assert.False(Game.Find("Ticket").activeSelf);
+		Assert.False(Player.Find("Ticket").activeSelf);
 	}
 
 	[Fact]
@@ -113,17 +113,17 @@ public class GameplayTests {
 		game.PickUp(2);
 		game.DropOff(2);
 		game.Run("put car1 0 0 0");
-		game.WaitUntil(() => Game.Find("signal").GetComponent<BoxCollider>().enabled);
+		game.WaitUntil(() => Player.Find("signal").GetComponent<BoxCollider>().enabled);
 		string printed = game.Run("wait 0.1", "put car1 0 0 10", "wait 0.1");
 		Assert.Contains("Money detection", printed);
 		Assert.Equal(10, PlayerPrefs.GetInt("rupees"));
-		Assert.True(Game.Find("Ticket").activeSelf);
+		Assert.True(Player.Find("Ticket").activeSelf);
 		game.Run("wait 1", "put car1 0 0 0", "wait 0.1", "put car1 0 0 10", "wait 0.1");
-		Assert.False(Game.Find("Ticket").activeSelf);
+		Assert.False(Player.Find("Ticket").activeSelf);
 		Assert.Equal(10, PlayerPrefs.GetInt("rupees"));
 		game.Run("put car1 0 0 0");
-		game.WaitUntil(() => !Game.Find("signal").GetComponent<BoxCollider>().enabled);
-		game.WaitUntil(() => Game.Find("signal").GetComponent<BoxCollider>().enabled);
+		game.WaitUntil(() => !Player.Find("signal").GetComponent<BoxCollider>().enabled);
+		game.WaitUntil(() => Player.Find("signal").GetComponent<BoxCollider>().enabled);
 		game.Run("wait 0.1", "put car1 0 0 10", "wait 0.1");
 		Assert.Equal(0, PlayerPrefs.GetInt("rupees"));
 	}
@@ -131,13 +131,13 @@ public class GameplayTests {
 	[Fact]
 	public void TrafficDrivesStopsBehindTheCarAndGoesAtTheMark() {
 		game.FivePassengers();
-		Taffic taffic = Game.Find("Main Camera").GetComponent<Taffic>();
+		Taffic taffic = Player.Find("Main Camera").GetComponent<Taffic>();
 		game.Run("wait 1");
 		Assert.True(taffic.condition);
-		float z = Game.Find("trafficcar").transform.position.z;
+		float z = Player.Find("trafficcar").transform.position.z;
 		Assert.True(z > 2);
 		game.Run("put car1 -10 0 " + (z + 6), "wait 1");
-		Assert.Equal(z, Game.Find("trafficcar").transform.position.z);
+		Assert.Equal(z, Player.Find("trafficcar").transform.position.z);
 		Assert.False(taffic.condition);
 		game.Run("put car1 0 0 0");
 		Assert.Contains("no object named trafficcar", game.Run("wait 20", "show trafficcar"));
@@ -154,18 +154,18 @@ public class GameplayTests {
 	public void PassengersWalkOnTheGroundTowardTheirDoorButNotOnceTheGameIsOver() {
 		game.FivePassengers();
 		game.Run("put walker -6 3 6", "wait 1");
-		Vector3 walked = Game.Find("walker").transform.position;
+		Vector3 walked = Player.Find("walker").transform.position;
 		Assert.Equal(0, walked.y, 3);
 		Assert.True(walked.x > -6 && walked.z < 6);
-		Game.Find("Gameplay").SendMessage("SetGameOverWithCrash", 1);
+		Player.Find("Gameplay").SendMessage("SetGameOverWithCrash", 1);
 		game.Run("put walker -6 0 6", "wait 1");
-		Assert.Equal(-6, Game.Find("walker").transform.position.x);
+		Assert.Equal(-6, Player.Find("walker").transform.position.x);
 	}
 
 	[Fact]
 	public void LightFadesInToNineTenths() {
 		game.FivePassengers();
-		Light light = Game.Find("Directional Light").GetComponent<Light>();
+		Light light = Player.Find("Directional Light").GetComponent<Light>();
 		Assert.InRange(light.intensity, 0, 0.01f);
 		game.Run("wait 40");
 		Assert.InRange(light.intensity, 0.9f, 0.901f);
@@ -174,7 +174,7 @@ public class GameplayTests {
 	[Fact]
 	public void MoneyIndicationPlaysTheCashSoundAndHides() {
 		game.FivePassengers();
-		GameObject money = Game.Find("MoneyIndication");
+		GameObject money = Player.Find("MoneyIndication");
 		money.SetActive(true);
 		money.SendMessage("Soundplay");
 		money.SendMessage("Remove");

@@ -15,7 +15,7 @@ public class LevelSelectionTests {
 
 	[Fact]
 	public void FivePassengersShowsLoadingAndOpensLevel3() {
-		GameObject loading = Game.Find("loading");
+		GameObject loading = Player.Find("loading");
 		string printed = game.Run("wait 0.1", "click FivePassenger");
 		Assert.True(loading.activeSelf);
 		Assert.Contains("level 3", printed);
@@ -36,9 +36,9 @@ public class LevelSelectionTests {
 	[Fact]
 	public void MaxEarningIsLockedUntilFivePassengersIsFinished() {
 		game.Run("wait 0.1", "click MaxEarnig");
-		Assert.True(Game.Find("LevelLockedMessage").activeSelf);
+		Assert.True(Player.Find("LevelLockedMessage").activeSelf);
 		game.Run("click OkButton");
-		Assert.False(Game.Find("LevelLockedMessage").activeSelf);
+		Assert.False(Player.Find("LevelLockedMessage").activeSelf);
 		Assert.Equal(2, Application.loadedLevel);
 	}
 }

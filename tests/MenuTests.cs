@@ -7,7 +7,7 @@ public class MenuTests {
 	[Fact]
 	public void OpeningPlaysTheMusicLoadsAdsTriesSignInAndPulsesPlay() {
 		string printed = game.Run("wait 0.1");
-		AudioSource music = Game.Find("MainMenu").GetComponent<AudioSource>();
+		AudioSource music = Player.Find("MainMenu").GetComponent<AudioSource>();
 		Assert.True(music.loop);
 		Assert.Contains("AudioSource MainMenu plays Menubackground, looped", printed);
 		Assert.Contains("AdNetworkID_Android.LoadAdNetworks\nAdNetworkID_Android.loadMainMenu", printed);
@@ -46,25 +46,25 @@ public class MenuTests {
 	[Fact]
 	public void DrivingStylePanelSetsSteeringOrTiltAndHoldsTheButtonsMeanwhile() {
 		game.Run("wait 0.1", "click settings");
-		Assert.True(Game.Find("drivingstyle").activeSelf);
+		Assert.True(Player.Find("drivingstyle").activeSelf);
 		Assert.DoesNotContain("level 1", game.Run("click PlayButton", "click MoreButton"));
 		game.Run("click tilt");
 		Assert.Equal(1, PlayerPrefs.GetInt("steering"));
-		Assert.False(Game.Find("drivingstyle").activeSelf);
+		Assert.False(Player.Find("drivingstyle").activeSelf);
 		game.Run("click settings", "click steering");
 		Assert.Equal(0, PlayerPrefs.GetInt("steering"));
-		Assert.False(Game.Find("drivingstyle").activeSelf);
+		Assert.False(Player.Find("drivingstyle").activeSelf);
 		Assert.Contains("level 1", game.Run("click PlayButton"));
 	}
 
 	[Fact]
 	public void MusicButtonMutesAndUnmutes() {
 		game.Run("wait 0.1", "click MusicButton");
-		Assert.Equal(0, Game.Find("MainMenu").GetComponent<AudioSource>().volume);
-		Assert.Equal("on", Game.Find("MusicButton").GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal(0, Player.Find("MainMenu").GetComponent<AudioSource>().volume);
+		Assert.Equal("on", Player.Find("MusicButton").GetComponent<SpriteRenderer>().sprite.name);
 		game.Run("click MusicButton");
-		Assert.Equal(1, Game.Find("MainMenu").GetComponent<AudioSource>().volume);
-		Assert.Equal("off", Game.Find("MusicButton").GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Equal(1, Player.Find("MainMenu").GetComponent<AudioSource>().volume);
+		Assert.Equal("off", Player.Find("MusicButton").GetComponent<SpriteRenderer>().sprite.name);
 	}
 
 	[Fact]
@@ -103,11 +103,11 @@ public class MenuTests {
 	public void ScreenFitScalesAndPlacesForTheAspect() {
 		Screen.SetResolution(960, 480, true);
 		game.Run("wait 0.1", "click settings", "wait 0.1");
-		Assert.Equal(1.2f, Game.Find("drivingstyle").transform.localScale.x, 3);
-		Assert.Equal(480, Game.Find("drivingstyle").transform.position.x, 3);
-		Assert.Equal(1.2f, Game.Find("background").transform.localScale.x, 3);
-		Assert.Equal(480, Game.Find("background").transform.position.x, 3);
-		GameObject button = Game.Find("PlayButton");
+		Assert.Equal(1.2f, Player.Find("drivingstyle").transform.localScale.x, 3);
+		Assert.Equal(480, Player.Find("drivingstyle").transform.position.x, 3);
+		Assert.Equal(1.2f, Player.Find("background").transform.localScale.x, 3);
+		Assert.Equal(480, Player.Find("background").transform.position.x, 3);
+		GameObject button = Player.Find("PlayButton");
 		MultiresolutionObject.MultiScaleX(button);
 		Assert.Equal(480, button.transform.position.x, 3);
 	}
@@ -128,7 +128,7 @@ public class MenuTests {
 
 	[Fact]
 	public void ConfirmationDialogRaisesYesAndNoOnceShown() {
-		ExitDialogScript script = Game.Find("MainMenu").AddComponent<ExitDialogScript>();
+		ExitDialogScript script = Player.Find("MainMenu").AddComponent<ExitDialogScript>();
 		game.Run("click 300 175");
 		script.dialog.Show();
 		game.Run("click 300 175", "click 490 175");
