@@ -24,13 +24,21 @@ namespace UnityEngine {
 			DrawTexture(position, image);
 		}
 
-		// True in the frame of a click inside it; GUI y runs down from the top of the screen.
+		// True in the mouse-down event of a click inside it; GUI y runs down from the top of the screen.
 		public static bool Button(Rect position, string text) {
 			Texture2D image = skin == null ? null : skin.button.normal.background;
 			drawn.Add("button " + (image == null ? text : image.name) + " " + position);
 			float x = Input.mousePosition.x, y = Screen.height - Input.mousePosition.y;
-			return enabled && Input.GetMouseButtonDown(0) && x >= position.x && x < position.x + position.width && y >= position.y && y < position.y + position.height;
+			return enabled && Event.current.type == EventType.MouseDown && x >= position.x && x < position.x + position.width && y >= position.y && y < position.y + position.height;
 		}
+	}
+
+	public enum EventType { MouseDown, Repaint, Layout }
+
+	// OnGUI runs once for each event of a frame: layout, a click's mouse-down, then repaint.
+	public class Event {
+		public static readonly Event current = new Event();
+		public EventType type;
 	}
 
 	public class GUISkin : Object {
@@ -54,7 +62,10 @@ namespace UnityEngine {
 
 	// A texture is Resources/<path>.png; a skin is Resources/<path>.guiskin, one line naming the texture its buttons show.
 	public static class Resources {
+		internal static bool constructing;
+
 		public static Object Load(string path, Type type) {
+			if (constructing) throw new InvalidOperationException("Resources.Load is not allowed in a MonoBehaviour constructor: call it in Awake or Start");
 			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
 			if (type == typeof(GUISkin) && File.Exists(file + ".guiskin")) {
 				GUISkin skin = new GUISkin { name = path };

@@ -64,11 +64,19 @@ namespace UnityEngine {
 			activeSelf = value;
 		}
 
+		// As the engine does, a script may not load resources while it is constructed; its Awake runs once it is added.
 		public T AddComponent<T>() where T : Component, new() {
-			T component = new T();
+			Resources.constructing = typeof(MonoBehaviour).IsAssignableFrom(typeof(T));
+			T component;
+			try {
+				component = new T();
+			} finally {
+				Resources.constructing = false;
+			}
 			component.gameObject = this;
 			component.name = name;
 			components.Add(component);
+			if (component is MonoBehaviour) Player.Call(component as MonoBehaviour, "Awake", null);
 			return component;
 		}
 

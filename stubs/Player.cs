@@ -62,10 +62,13 @@ namespace UnityEngine {
 				coroutines.Remove(c);
 				if (!c.Key.gameObject.destroyed) Step(c.Key, c.Value);
 			}
-			GUI.drawn.Clear();
-			GUI.enabled = true;
-			foreach (MonoBehaviour script in Scripts())
-				Call(script, "OnGUI", null);
+			foreach (EventType type in Input.mouseDown ? new[] { EventType.Layout, EventType.MouseDown, EventType.Repaint } : new[] { EventType.Layout, EventType.Repaint }) {
+				Event.current.type = type;
+				GUI.drawn.Clear();
+				GUI.enabled = true;
+				foreach (MonoBehaviour script in Scripts())
+					Call(script, "OnGUI", null);
+			}
 			foreach (Object o in destroying) {
 				GameObject gameObject = o as GameObject;
 				if (gameObject != null) {

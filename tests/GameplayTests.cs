@@ -19,6 +19,8 @@ public class GameplayTests {
 		game.FivePassengers();
 		game.Run("put car1 0 0 20", "wait 1");
 		Assert.Contains("texture GamePlay/loading2", game.Run("screen"));
+		game.Run("wait 7");
+		Assert.False(Player.Find("OutsideCamera").activeSelf);
 		string printed = game.WaitUntil(() => Player.Find("OutsideCamera").activeSelf);
 		Assert.Contains("AudioSource car1 plays once door", printed);
 		Assert.Equal(0.5f, Player.Find("car1").animation["Take 001"].speed);
@@ -39,6 +41,8 @@ public class GameplayTests {
 		game.FivePassengers();
 		game.PickUp(1);
 		Assert.Equal(0, PlayerPrefs.GetInt("rupees"));
+		game.Run("put car1 0 0 300", "wait 7");
+		Assert.False(Player.Find("OutsideCamera").activeSelf);
 		game.DropOff(1);
 		Assert.Equal(10, PlayerPrefs.GetInt("rupees"));
 		Assert.Equal(4, PlayerPrefs.GetInt("passengers"));
@@ -112,8 +116,11 @@ public class GameplayTests {
 		game.DropOff(1);
 		game.PickUp(2);
 		game.DropOff(2);
-		game.Run("put car1 0 0 0");
+		game.WaitUntil(() => !Player.Find("signal").GetComponent<BoxCollider>().enabled);
 		game.WaitUntil(() => Player.Find("signal").GetComponent<BoxCollider>().enabled);
+		Assert.DoesNotContain("Exception", game.Run("put car1 0 0 10", "wait 0.1"));
+		Assert.Equal(20, PlayerPrefs.GetInt("rupees"));
+		game.Run("put car1 0 0 0");
 		string printed = game.Run("wait 0.1", "put car1 0 0 10", "wait 0.1");
 		Assert.Contains("Money detection", printed);
 		Assert.Equal(10, PlayerPrefs.GetInt("rupees"));

@@ -113,10 +113,11 @@ public class MenuTests {
 	}
 
 	class ExitDialogScript : MonoBehaviour {
-		public ConfirmationExitDialog dialog = new ConfirmationExitDialog();
+		public ConfirmationExitDialog dialog;
 		public string clicked = "";
 
 		void Start() {
+			dialog = new ConfirmationExitDialog();
 			dialog.Exit_Button_Yes_OnClick += () => clicked += "yes ";
 			dialog.Exit_Button_No_OnClick += () => clicked += "no ";
 		}

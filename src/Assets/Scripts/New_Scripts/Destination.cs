@@ -278,7 +278,7 @@ public class Destination : MonoBehaviour {
 	
 	void OnGUI()
 	{	
-		if(startDetection)
+		if(startDetection && Event.current.type == EventType.Repaint)
 		{
 			
 			

@@ -171,7 +171,7 @@ public class Detection : MonoBehaviour {
 	
 	void OnGUI()
 	{  
-		if(startDetection)
+		if(startDetection && Event.current.type == EventType.Repaint)
 		{
 			
 			if(rect1.width>0)

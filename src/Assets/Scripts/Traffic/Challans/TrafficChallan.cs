@@ -38,7 +38,7 @@ void Update () {
 
 	void OnTriggerEnter(Collider col){
 
-		if(col.collider.tag == "TDS" && !flag && PlayerPrefs.GetInt ("rupees") >= 10 && col.collider.transform.root != temp.collider.gameObject){
+		if(col.collider.tag == "TDS" && !flag && PlayerPrefs.GetInt ("rupees") >= 10 && col.collider.gameObject == temp){
 			
 			Debug.Log ("Money detection");
 			flag = true;
