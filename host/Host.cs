@@ -166,7 +166,7 @@ public class Host {
 		GameObject inside = Make("Main Camera", 0, 1, 0);
 		inside.tag = "MainCamera";
 		inside.AddComponent<Camera>();
-		inside.AddComponent<Taffic>();
+		inside.AddComponent<Traffic>();
 		GameObject outside = Hidden(Make("OutsideCamera", 4, 2, -4));
 		outside.AddComponent<Camera>();
 		GameObject pivot = Make("CameraPivot", 0, 1, 0);

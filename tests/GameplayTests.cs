@@ -138,14 +138,14 @@ public class GameplayTests {
 	[Fact]
 	public void TrafficDrivesStopsBehindTheCarAndGoesAtTheMark() {
 		game.FivePassengers();
-		Taffic taffic = Player.Find("Main Camera").GetComponent<Taffic>();
+		Traffic traffic = Player.Find("Main Camera").GetComponent<Traffic>();
 		game.Run("wait 1");
-		Assert.True(taffic.condition);
+		Assert.True(traffic.condition);
 		float z = Player.Find("trafficcar").transform.position.z;
 		Assert.True(z > 2);
 		game.Run("put car1 -10 0 " + (z + 6), "wait 1");
 		Assert.Equal(z, Player.Find("trafficcar").transform.position.z);
-		Assert.False(taffic.condition);
+		Assert.False(traffic.condition);
 		game.Run("put car1 0 0 0");
 		Assert.Contains("no object named trafficcar", game.Run("wait 20", "show trafficcar"));
 	}

@@ -4,7 +4,7 @@ public class Movement : MonoBehaviour {
 
 	 private RaycastHit raycast;
 	 private GameObject obj;
-	 private  Taffic taffic;
+	 private  Traffic traffic;
 	 private bool control;
 	// Use this for initialization
 	void Start () {
@@ -14,7 +14,7 @@ public class Movement : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	taffic=obj.GetComponent<Taffic>();
+	traffic=obj.GetComponent<Traffic>();
 	  Vector3 forward = (transform.TransformDirection(Vector3.forward));
 
 	  control=true;
@@ -24,7 +24,7 @@ public class Movement : MonoBehaviour {
 	   if (raycast.collider.tag == "Collider") 
 	    {
 		   Debug.DrawLine (transform.position+new Vector3(0,0,0.4f),raycast.point, Color.red);
-      	       taffic.notcondition(false);
+      	       traffic.SetCondition(false);
       	    }
 	   if (raycast.collider.tag == "destroy") 
 	    {
@@ -37,7 +37,7 @@ public class Movement : MonoBehaviour {
 	   if (raycast.collider.tag == "Collider") 
 	    {
 		   Debug.DrawLine (transform.position+new Vector3(0,0,0),raycast.point, Color.red);
-      	       taffic.notcondition(false);
+      	       traffic.SetCondition(false);
       	    }
 	     if (raycast.collider.tag == "destroy") 
 	    {
@@ -50,7 +50,7 @@ public class Movement : MonoBehaviour {
 	   if (raycast.collider.tag == "Collider") 
 	    {
 		   Debug.DrawLine (transform.position+new Vector3(0,0,-0.4f),raycast.point, Color.red);
-      	      taffic.notcondition(false);
+      	      traffic.SetCondition(false);
       }
 	    if (raycast.collider.tag == "destroy") 
 	    {
@@ -58,7 +58,7 @@ public class Movement : MonoBehaviour {
       	    }
 	 }
 	 else if(control==true){
-	  taffic.notcondition(true);
+	  traffic.SetCondition(true);
 	  transform.Translate (0, 0, 0.1f);
 	 }
 	}

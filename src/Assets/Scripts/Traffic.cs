@@ -1,11 +1,11 @@
 using UnityEngine;
 
-public class Taffic : MonoBehaviour {
+public class Traffic : MonoBehaviour {
 
 	// whether the traffic's way is clear, as each traffic car reports it
 	public bool condition = true;
 
-	public void notcondition(bool clear)
+	public void SetCondition(bool clear)
 	{
 		condition = clear;
 	}
