@@ -212,11 +212,11 @@ public class Host {
 		Solid("destroy", -10, 0, 60).tag = "destroy";
 		Solid("ground", 0, -1, 200, 400, 1, 500);
 		Make("door1", -2, 0, 0);
-		Make("walker", -6, 0, 6).AddComponent<NewBehaviourScript>().height = 0.5f;
+		Make("walker", -6, 0, 6).AddComponent<PassengerWalker>().height = 0.5f;
 		GameObject sun = Make("Directional Light", 0, 10, 0);
 		sun.AddComponent<Light>();
 		sun.AddComponent<Lightcontrol>();
-		Make("PassengerMarker", 2, 2, 20).AddComponent<PassengerAnimatio>();
+		Make("PassengerMarker", 2, 2, 20).AddComponent<PassengerAnimation>();
 	}
 
 	// someone at the kerb: a collider for the car's ray, and five animated parts that walk to or from the car

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class PassengerAnimatio : MonoBehaviour {
+public class PassengerAnimation : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {

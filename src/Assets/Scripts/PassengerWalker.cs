@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class NewBehaviourScript : MonoBehaviour {
+public class PassengerWalker : MonoBehaviour {
 	 
 	public GameObject Target;
 	RaycastHit hit;
