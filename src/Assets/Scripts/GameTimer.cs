@@ -63,7 +63,7 @@ public class GameTimer : MonoBehaviour {
 		
 		}
 		
-		if (Toggle() && !GamePlayScript.isGameOver) 
+		if (IsTimeUp() && !GamePlayScript.isGameOver) 
 		{
 			isComplete = false;
 			GameObject.FindGameObjectWithTag("GamePlay").SendMessage("SetGameOverWithCrash",(int)GameOverState.L_Time_Over);
@@ -131,7 +131,7 @@ public class GameTimer : MonoBehaviour {
 		return (int)seconds;
 	}
 	
-	public bool Toggle()
+	public bool IsTimeUp()
     {
 		if (isPaused) return false;
 		

@@ -13,16 +13,16 @@ public class MultiresolutionObject : MonoBehaviour {
 	render = (SpriteRenderer) gameObject.GetComponent<SpriteRenderer>().renderer;
 	Vector3 pos=Camera.main.WorldToScreenPoint(render.transform.localScale);
 		
-	float heightratio=Screen.width;
-	float widthratio=Screen.height;
+	float screenWidth=Screen.width;
+	float screenHeight=Screen.height;
 	float scalex=this.transform.localScale.x;
 	float scaley=this.transform.localScale.y;
-	float scaledX=((scalex*480)/800)*(heightratio/widthratio);
-	float scaledY=((scaley*480)/800)*(heightratio/widthratio);
+	float scaledX=((scalex*480)/800)*(screenWidth/screenHeight);
+	float scaledY=((scaley*480)/800)*(screenWidth/screenHeight);
 	this.transform.localScale=new Vector3(scaledX, this.transform.localScale.y, this.transform.localScale.z);
 	
 	float position=this.transform.localPosition.x;
-	float newPosition=((((position)*480)/800)*(heightratio/widthratio));
+	float newPosition=((((position)*480)/800)*(screenWidth/screenHeight));
 	this.transform.localPosition=new Vector3(newPosition,this.transform.localPosition.y, this.transform.localPosition.z);
 	}
 	

@@ -14,11 +14,11 @@ public class Destination : MonoBehaviour {
 	public GameObject rentmoney;
 	private GameObject passenger;
 	
-	 private GameObject passemger;
+	 private GameObject passengerEnd;
 	
 	
 	public  int previous;
-	private bool bzy;
+	private bool busy;
 	int layerMask = 8;
 	float speed = 2.5f;
 	
@@ -45,7 +45,7 @@ public class Destination : MonoBehaviour {
 	void Start ()
 	{
 		cam = GameObject.Find ("Gameplay");
-		passemger = GameObject.Find("passengerEnd");
+		passengerEnd = GameObject.Find("passengerEnd");
 		layerMask = layerMask;
 		startDetection=false;
 		start = Time.time;
@@ -98,7 +98,7 @@ public class Destination : MonoBehaviour {
 		
 	
 		
-		if (bzy) {
+		if (busy) {
 			Endingpoints[previous].SetActive(true);
 						
 		}
@@ -273,7 +273,7 @@ public class Destination : MonoBehaviour {
 	
 	public void setbzy(bool set)
 	{
-		this.bzy = set;
+		this.busy = set;
 	}
 	
 	void OnGUI()
@@ -337,7 +337,7 @@ public class Destination : MonoBehaviour {
 			OutsideCamera.gameObject.SetActive(false);
 		}
 		car.GetComponent("Detection").SendMessage("set",false);
-		this.bzy = false;
+		this.busy = false;
 		timeFordoorClose = 1.0f;
 		opengate=false;
 		opengate=false;

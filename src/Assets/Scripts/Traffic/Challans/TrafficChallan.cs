@@ -4,13 +4,13 @@ using System.Collections;
 public class TrafficChallan : MonoBehaviour {
 
 	RaycastHit hit;
-	bool flag;
+	bool fined;
 	public GameObject ticketObject,trafficLight;
-	GameObject temp;
+	GameObject signalAhead;
 
 
 	void Start () {
-		flag = false;
+		fined = false;
 	}
 
 
@@ -21,7 +21,7 @@ void Update () {
 			if(hit.collider.tag == "TDS")
 			{				
 				trafficLight.SetActive(true);
-				temp = hit.collider.gameObject;
+				signalAhead = hit.collider.gameObject;
 			}
 			else
 			{
@@ -38,10 +38,10 @@ void Update () {
 
 	void OnTriggerEnter(Collider col){
 
-		if(col.collider.tag == "TDS" && !flag && PlayerPrefs.GetInt ("rupees") >= 10 && col.collider.gameObject == temp){
+		if(col.collider.tag == "TDS" && !fined && PlayerPrefs.GetInt ("rupees") >= 10 && col.collider.gameObject == signalAhead){
 			
 			Debug.Log ("Money detection");
-			flag = true;
+			fined = true;
 			PlayerPrefs.SetInt ("rupees", PlayerPrefs.GetInt ("rupees") - 10);
 			ticketObject.SetActive (true);
 			StartCoroutine ("WaitforTrue");
@@ -52,7 +52,7 @@ void Update () {
 	IEnumerator WaitforTrue(){
 
 		yield return new WaitForSeconds (5);
-		flag = false;
+		fined = false;
 	}
 
 	IEnumerator WaitForChallan(){
