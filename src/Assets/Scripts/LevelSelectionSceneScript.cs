@@ -16,7 +16,7 @@ public class LevelSelectionSceneScript : MonoBehaviour {
 	void Start () {
 	 LeadBoltWrapper.LoadAlert();
    dialog = new LevelLockedDialog();
-   dialog.sound_click += new System.Action(sound_click);
+   dialog.sound_click += sound_click;
 	Screen.orientation = ScreenOrientation.LandscapeLeft;
 	}
 	

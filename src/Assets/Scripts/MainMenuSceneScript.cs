@@ -109,7 +109,6 @@ public class MainMenuSceneScript : MonoBehaviour {
         Screen.orientation = ScreenOrientation.LandscapeLeft;
 
         //Rating us 
-        rateusDialog = null;
         rateusDialog = new RateUsDialog();
         rateusDialog.RateUs_Button_Later_OnClick += RateUs_Button_Later_OnClick;
         rateusDialog.RateUs_Button_Sure_OnClick += RateUs_Button_Sure_OnClick;

@@ -10,9 +10,7 @@ public class MultiResGameObject : MonoBehaviour {
 		float screenWidth=Screen.width;
 		float screenHeight=Screen.height;
 		float scalex=this.transform.localScale.x;
-		float scaley=this.transform.localScale.y;
 		float scaledX=((scalex*480)/800)*(screenWidth/screenHeight);
-		float scaledY=((scaley*800)/480)*(screenWidth/screenHeight);
 		
 		if (MultiresScale)
 		this.transform.localScale=new Vector3(scaledX, this.transform.localScale.y, this.transform.localScale.z);

@@ -10,15 +10,13 @@ public class MultiresolutionObject : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	Screen.orientation = ScreenOrientation.LandscapeLeft;
-	render = (SpriteRenderer) gameObject.GetComponent<SpriteRenderer>().renderer;
+	render = gameObject.GetComponent<SpriteRenderer>();
 	Vector3 pos=Camera.main.WorldToScreenPoint(render.transform.localScale);
 		
 	float screenWidth=Screen.width;
 	float screenHeight=Screen.height;
 	float scalex=this.transform.localScale.x;
-	float scaley=this.transform.localScale.y;
 	float scaledX=((scalex*480)/800)*(screenWidth/screenHeight);
-	float scaledY=((scaley*480)/800)*(screenWidth/screenHeight);
 	this.transform.localScale=new Vector3(scaledX, this.transform.localScale.y, this.transform.localScale.z);
 	
 	float position=this.transform.localPosition.x;

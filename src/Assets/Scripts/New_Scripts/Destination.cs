@@ -46,7 +46,6 @@ public class Destination : MonoBehaviour {
 	{
 		cam = GameObject.Find ("Gameplay");
 		passengerEnd = GameObject.Find("passengerEnd");
-		layerMask = layerMask;
 		startDetection=false;
 		start = Time.time;
 		loading1=(Texture2D)Resources.Load("GamePlay/loading1",typeof(Texture2D));
@@ -54,7 +53,6 @@ public class Destination : MonoBehaviour {
 		rect1 = new Rect(Screen.width/2-((Utils.getX(116))/2),Utils.getY(100.0f),Utils.getX(116.0f),Utils.getY(20.0f));
 		PlayerPrefs.SetInt("passengers",totalpassengers);
 		PlayerPrefs.SetInt("RemainingCustomer",0);
-		PlayerPrefs.Save();
 		PlayerPrefs.Save();
 		
 		car = GameObject.Find (PlayerPrefs.GetString("selected_car"));
@@ -339,7 +337,6 @@ public class Destination : MonoBehaviour {
 		car.GetComponent("Detection").SendMessage("set",false);
 		this.busy = false;
 		timeFordoorClose = 1.0f;
-		opengate=false;
 		opengate=false;
 		timeForDoor = 2.0f;
 		startime= false;
